@@ -1,0 +1,232 @@
+using System;
+using System.Collections.Generic;
+
+namespace QualeBex
+{
+    public class WestgardRule
+    {
+        public double average, average2, stDev, stDev2;
+        public List<double> points, points2;
+
+        public WestgardRule(double anAverage, double astDev, double anAverage2, double astDev2)
+        {
+            average = anAverage;
+            average2 = anAverage2;
+            stDev = astDev;
+            stDev2 = astDev2;
+            points = new List<double>();
+            points2 = new List<double>();
+        }
+
+        public void AddPoint(double aValue) { points.Add(aValue); }
+        public void AddPoint2(double aValue) { points2.Add(aValue); }
+
+        public void AddPoints(double aValue, double aValue2)
+        {
+            points.Add(aValue);
+            points2.Add(aValue2);
+        }
+
+        private bool DiffR4s(double d1, double d2, int stdevLevel)
+        {
+            d1 = (d1 - average) / stDev;
+            d2 = (d2 - average2) / stDev2;
+            return Math.Abs(d1 - d2) > stdevLevel;
+        }
+        private bool Below(double d, int curveNr, int stdevLevel)
+        {
+            if (curveNr == 0) return d < average - stdevLevel * stDev;
+            return d < average2 - stdevLevel * stDev2;
+        }
+        private bool Above(double d, int curveNr, int stdevLevel)
+        {
+            if (curveNr == 0) return d > average + stdevLevel * stDev;
+            return d > average2 + stdevLevel * stDev2;
+        }
+
+        private bool Outside(double d, int curveNr, int stdevLevel)
+        {
+            if (curveNr == 0) return (d > average + stdevLevel * stDev || d < average - stdevLevel * stDev);
+            return (d > average2 + stdevLevel * stDev2 || d < average2 - stdevLevel * stDev2);
+        }
+
+        public bool ViolatesRule(WestgardRuleType westGardRuleType, int curveNr)
+        {
+            int lAboveOrBelow = 0, lAboveOrBelowBoth = 0;
+            switch (westGardRuleType)
+            {
+                // 1 point beyond 2sd
+                case WestgardRuleType.Rule12s:
+                    if (curveNr == 0)
+                    {
+                        foreach (double d in points)
+                            if (Outside(d, 0, 2)) return true;
+                    }
+                    else 
+                    {
+                        foreach (double d in points2)
+                            if (Outside(d, 1, 2)) return true;
+                    }
+                    break;
+                // 1 point beyond 3sd
+                case WestgardRuleType.Rule13s:
+                    if (curveNr == 0)
+                    {
+                        foreach (double d in points)
+                            if (Outside(d, 0, 3)) return true;
+                    }
+                    else
+                    {
+                        foreach (double d in points2)
+                            if (Outside(d, 1, 3)) return true;
+                    }
+                    break;
+                // 2 points on same level beyond 2sd
+                case WestgardRuleType.Rule22s:
+                    lAboveOrBelow = 0; lAboveOrBelowBoth = 0;
+                    for (int i=0; i<points.Count; i++)
+                    {
+                        if (points2.Count > i)
+                        {
+                            if (Above(points[i], 0, 2) && Above(points2[i], 1, 2)) return true;
+                            if (Below(points[i], 0, 2) && Below(points2[i], 1, 2)) return true;
+                        }
+                    }
+                    if (curveNr == 0)
+                    {
+                        foreach (double d in points)
+                        {
+                            if (Above(d, 0, 2)) lAboveOrBelow++; else lAboveOrBelow = 0;
+                            if (Below(d, 0, 2)) lAboveOrBelowBoth++; else lAboveOrBelowBoth = 0;
+                            if (lAboveOrBelow > 1 || lAboveOrBelowBoth > 1) return true;
+                        }
+                    }
+                    else 
+                    {
+                        foreach (double d in points2)
+                        {
+                            if (Above(d, 1, 2)) lAboveOrBelow++; else lAboveOrBelow = 0;
+                            if (Below(d, 1, 2)) lAboveOrBelowBoth++; else lAboveOrBelowBoth = 0;
+                            if (lAboveOrBelow > 1 || lAboveOrBelowBoth > 1) return true;
+                        }
+                    }
+                    break;
+                // Difference between values > 4 s
+                case WestgardRuleType.RuleR4s:
+                    for (int i = 0; i < points.Count; i++)
+                    {
+                        if (points2.Count > i)
+                        {
+                            if (DiffR4s(points[i], points2[i], 4)) return true;
+                        }
+                    }
+                    break;
+                // 3 points on same level beyond 1sd
+                case WestgardRuleType.Rule31s:
+                    lAboveOrBelow = 0; lAboveOrBelowBoth = 0;
+                    if (curveNr == 0)
+                    {
+                        foreach (double d in points)
+                        {
+                            if (Above(d, 0, 1)) lAboveOrBelow++; else lAboveOrBelow = 0;
+                            if (Below(d, 0, 1)) lAboveOrBelowBoth++; else lAboveOrBelowBoth = 0;
+                            if (lAboveOrBelow > 2 || lAboveOrBelowBoth > 2) return true;
+                        }
+                    }
+                    else 
+                    {
+                        foreach (double d in points2)
+                        {
+                            if (Above(d, 1, 1)) lAboveOrBelow++; else lAboveOrBelow = 0;
+                            if (Below(d, 1, 1)) lAboveOrBelowBoth++; else lAboveOrBelowBoth = 0;
+                            if (lAboveOrBelow > 2 || lAboveOrBelowBoth > 2) return true;
+                        }
+                    }
+                    break;
+                // 4 points on same level beyond 1sd
+                case WestgardRuleType.Rule41s:
+                    lAboveOrBelow = 0; lAboveOrBelowBoth = 0;
+                    for (int i = 0; i < points.Count; i++)
+                    {
+                        if (points2.Count > i)
+                        {
+                            if (Above(points[i], 0, 1) && Above(points2[i], 1, 1))
+                            {
+                                lAboveOrBelow++; lAboveOrBelowBoth = 0;
+                            }
+                            else if (Below(points[i], 0, 1) && Below(points2[i], 1, 1))
+                            {
+                                lAboveOrBelowBoth++; lAboveOrBelow = 0;
+                            }
+                            else
+                            {
+                                lAboveOrBelow = 0; lAboveOrBelowBoth = 0;
+                            }
+                            if (lAboveOrBelow > 3 || lAboveOrBelowBoth > 3) return true;
+                        }
+                    }
+                    if (curveNr == 0)
+                    {
+                        foreach (double d in points)
+                        {
+                            if (Above(d, 0, 1)) lAboveOrBelow++; else lAboveOrBelow = 0;
+                            if (Below(d, 0, 1)) lAboveOrBelowBoth++; else lAboveOrBelowBoth = 0;
+                            if (lAboveOrBelow > 3 || lAboveOrBelowBoth > 3) return true;
+                        }
+                    }
+                    else 
+                    {
+                        foreach (double d in points2)
+                        {
+                            if (Above(d, 1, 1)) lAboveOrBelow++; else lAboveOrBelow = 0;
+                            if (Below(d, 1, 1)) lAboveOrBelowBoth++; else lAboveOrBelowBoth = 0;
+                            if (lAboveOrBelow > 3 || lAboveOrBelowBoth > 3) return true;
+                        }
+                    }
+                    break;
+                // 10 points on same level significative different than 0
+                case WestgardRuleType.Rule10X:
+                    lAboveOrBelow = 0; lAboveOrBelowBoth = 0;
+                    for (int i = 0; i < points.Count; i++)
+                    {
+                        if (points2.Count > i)
+                        {
+                            if (Above(points[i], 0, 0) && Above(points2[i], 1, 0))
+                            {
+                                lAboveOrBelow+=2; lAboveOrBelowBoth = 0;
+                            }
+                            else if (Below(points[i], 0, 0) && Below(points2[i], 1, 0))
+                            {
+                                lAboveOrBelowBoth+=2; lAboveOrBelow = 0;
+                            }
+                            else
+                            {
+                                lAboveOrBelow = 0; lAboveOrBelowBoth = 0;
+                            }
+                            if (lAboveOrBelow > 9 || lAboveOrBelowBoth > 9) return true;
+                        }
+                    }
+                    if (curveNr == 0)
+                    {
+                        foreach (double d in points)
+                        {
+                            if (Above(d, 0, 0)) lAboveOrBelow++; else lAboveOrBelow = 0;
+                            if (Below(d, 0, 0)) lAboveOrBelowBoth++; else lAboveOrBelowBoth = 0;
+                            if (lAboveOrBelow > 9 || lAboveOrBelowBoth > 9) return true;
+                        }
+                    }
+                    else 
+                    {
+                        foreach (double d in points2)
+                        {
+                            if (Above(d, 1, 0)) lAboveOrBelow++; else lAboveOrBelow = 0;
+                            if (Below(d, 1, 0)) lAboveOrBelowBoth++; else lAboveOrBelowBoth = 0;
+                            if (lAboveOrBelow > 9 || lAboveOrBelowBoth > 9) return true;
+                        }
+                    }
+                    break;
+            }
+            return false;
+        }
+    }
+}
