@@ -165,6 +165,7 @@ namespace QualeBex
                             if (lAboveOrBelow > 3 || lAboveOrBelowBoth > 3) return true;
                         }
                     }
+                    lAboveOrBelow = 0; lAboveOrBelowBoth = 0;
                     if (curveNr == 0)
                     {
                         foreach (double d in points)
@@ -206,6 +207,7 @@ namespace QualeBex
                             if (lAboveOrBelow > 9 || lAboveOrBelowBoth > 9) return true;
                         }
                     }
+                    lAboveOrBelow = 0; lAboveOrBelowBoth = 0;
                     if (curveNr == 0)
                     {
                         foreach (double d in points)

@@ -42,12 +42,14 @@ namespace QualeBex
         [InlineData(WestgardRuleType.Rule41s, 1, new double[] { }, new double[] { 56, 56, 56, 56 }, true)]
         [InlineData(WestgardRuleType.Rule41s, 1, new double[] { }, new double[] { 56, 56, 56 }, false)]
         [InlineData(WestgardRuleType.Rule41s, 0, new double[] { 111, 111, 111, 111 }, new double[] { 56, 56, 56, 56 }, true)]
+        [InlineData(WestgardRuleType.Rule41s, 0, new double[] { 111, 100, 111, 111, 111 }, new double[] { 56, 50, 56, 56, 56 }, false)]
         [InlineData(WestgardRuleType.Rule10X, 0, new double[] { 101, 101, 101, 101, 101, 101, 101, 101, 101, 101 }, new double[] { }, true)]
         [InlineData(WestgardRuleType.Rule10X, 0, new double[] { 101, 101, 101, 101, 101, 101, 101, 101, 101 }, new double[] { }, false)]
         [InlineData(WestgardRuleType.Rule10X, 1, new double[] { }, new double[] { 51, 51, 51, 51, 51, 51, 51, 51, 51, 51 }, true)]
         [InlineData(WestgardRuleType.Rule10X, 1, new double[] { }, new double[] { 51, 51, 51, 51, 51, 51, 51, 51, 51 }, false)]
         [InlineData(WestgardRuleType.Rule10X, 0, new double[] { 99, 101, 101, 101, 101, 101 }, new double[] { 49, 51, 51, 51, 51, 51 }, true)]
         [InlineData(WestgardRuleType.Rule10X, 0, new double[] { 99, 101, 101, 101, 101 }, new double[] { 49, 51, 51, 51, 51 }, false)]
+        [InlineData(WestgardRuleType.Rule10X, 0, new double[] { 101, 101, 99, 101, 101, 101, 101 }, new double[] { 51, 51, 49, 51, 51, 51, 51 }, false)]
         [InlineData(WestgardRuleType.RuleR4s, 0, new double[] { 100, 121 }, new double[] { 50 }, false)]
         public void ViolatesRule(WestgardRuleType ruleType, int curveNr, double[] level1, double[] level2, bool expected)
         {
