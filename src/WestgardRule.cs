@@ -52,7 +52,7 @@ namespace QualeBex
 
         public bool ViolatesRule(WestgardRuleType westGardRuleType, int curveNr)
         {
-            int lAboveOrBelow = 0, lAboveOrBelowBoth = 0;
+            int lAbove = 0, lBelow = 0;
             switch (westGardRuleType)
             {
                 // 1 point beyond 2sd
@@ -83,7 +83,7 @@ namespace QualeBex
                     break;
                 // 2 points on same level beyond 2sd
                 case WestgardRuleType.Rule22s:
-                    lAboveOrBelow = 0; lAboveOrBelowBoth = 0;
+                    lAbove = 0; lBelow = 0;
                     for (int i=0; i<points.Count; i++)
                     {
                         if (points2.Count > i)
@@ -96,18 +96,18 @@ namespace QualeBex
                     {
                         foreach (double d in points)
                         {
-                            if (Above(d, 0, 2)) lAboveOrBelow++; else lAboveOrBelow = 0;
-                            if (Below(d, 0, 2)) lAboveOrBelowBoth++; else lAboveOrBelowBoth = 0;
-                            if (lAboveOrBelow > 1 || lAboveOrBelowBoth > 1) return true;
+                            if (Above(d, 0, 2)) lAbove++; else lAbove = 0;
+                            if (Below(d, 0, 2)) lBelow++; else lBelow = 0;
+                            if (lAbove > 1 || lBelow > 1) return true;
                         }
                     }
                     else 
                     {
                         foreach (double d in points2)
                         {
-                            if (Above(d, 1, 2)) lAboveOrBelow++; else lAboveOrBelow = 0;
-                            if (Below(d, 1, 2)) lAboveOrBelowBoth++; else lAboveOrBelowBoth = 0;
-                            if (lAboveOrBelow > 1 || lAboveOrBelowBoth > 1) return true;
+                            if (Above(d, 1, 2)) lAbove++; else lAbove = 0;
+                            if (Below(d, 1, 2)) lBelow++; else lBelow = 0;
+                            if (lAbove > 1 || lBelow > 1) return true;
                         }
                     }
                     break;
@@ -123,107 +123,107 @@ namespace QualeBex
                     break;
                 // 3 points on same level beyond 1sd
                 case WestgardRuleType.Rule31s:
-                    lAboveOrBelow = 0; lAboveOrBelowBoth = 0;
+                    lAbove = 0; lBelow = 0;
                     if (curveNr == 0)
                     {
                         foreach (double d in points)
                         {
-                            if (Above(d, 0, 1)) lAboveOrBelow++; else lAboveOrBelow = 0;
-                            if (Below(d, 0, 1)) lAboveOrBelowBoth++; else lAboveOrBelowBoth = 0;
-                            if (lAboveOrBelow > 2 || lAboveOrBelowBoth > 2) return true;
+                            if (Above(d, 0, 1)) lAbove++; else lAbove = 0;
+                            if (Below(d, 0, 1)) lBelow++; else lBelow = 0;
+                            if (lAbove > 2 || lBelow > 2) return true;
                         }
                     }
                     else 
                     {
                         foreach (double d in points2)
                         {
-                            if (Above(d, 1, 1)) lAboveOrBelow++; else lAboveOrBelow = 0;
-                            if (Below(d, 1, 1)) lAboveOrBelowBoth++; else lAboveOrBelowBoth = 0;
-                            if (lAboveOrBelow > 2 || lAboveOrBelowBoth > 2) return true;
+                            if (Above(d, 1, 1)) lAbove++; else lAbove = 0;
+                            if (Below(d, 1, 1)) lBelow++; else lBelow = 0;
+                            if (lAbove > 2 || lBelow > 2) return true;
                         }
                     }
                     break;
                 // 4 points on same level beyond 1sd
                 case WestgardRuleType.Rule41s:
-                    lAboveOrBelow = 0; lAboveOrBelowBoth = 0;
+                    lAbove = 0; lBelow = 0;
                     for (int i = 0; i < points.Count; i++)
                     {
                         if (points2.Count > i)
                         {
                             if (Above(points[i], 0, 1) && Above(points2[i], 1, 1))
                             {
-                                lAboveOrBelow++; lAboveOrBelowBoth = 0;
+                                lAbove++; lBelow = 0;
                             }
                             else if (Below(points[i], 0, 1) && Below(points2[i], 1, 1))
                             {
-                                lAboveOrBelowBoth++; lAboveOrBelow = 0;
+                                lBelow++; lAbove = 0;
                             }
                             else
                             {
-                                lAboveOrBelow = 0; lAboveOrBelowBoth = 0;
+                                lAbove = 0; lBelow = 0;
                             }
-                            if (lAboveOrBelow > 3 || lAboveOrBelowBoth > 3) return true;
+                            if (lAbove > 3 || lBelow > 3) return true;
                         }
                     }
-                    lAboveOrBelow = 0; lAboveOrBelowBoth = 0;
+                    lAbove = 0; lBelow = 0;
                     if (curveNr == 0)
                     {
                         foreach (double d in points)
                         {
-                            if (Above(d, 0, 1)) lAboveOrBelow++; else lAboveOrBelow = 0;
-                            if (Below(d, 0, 1)) lAboveOrBelowBoth++; else lAboveOrBelowBoth = 0;
-                            if (lAboveOrBelow > 3 || lAboveOrBelowBoth > 3) return true;
+                            if (Above(d, 0, 1)) lAbove++; else lAbove = 0;
+                            if (Below(d, 0, 1)) lBelow++; else lBelow = 0;
+                            if (lAbove > 3 || lBelow > 3) return true;
                         }
                     }
                     else 
                     {
                         foreach (double d in points2)
                         {
-                            if (Above(d, 1, 1)) lAboveOrBelow++; else lAboveOrBelow = 0;
-                            if (Below(d, 1, 1)) lAboveOrBelowBoth++; else lAboveOrBelowBoth = 0;
-                            if (lAboveOrBelow > 3 || lAboveOrBelowBoth > 3) return true;
+                            if (Above(d, 1, 1)) lAbove++; else lAbove = 0;
+                            if (Below(d, 1, 1)) lBelow++; else lBelow = 0;
+                            if (lAbove > 3 || lBelow > 3) return true;
                         }
                     }
                     break;
                 // 10 points on same level significative different than 0
                 case WestgardRuleType.Rule10X:
-                    lAboveOrBelow = 0; lAboveOrBelowBoth = 0;
+                    lAbove = 0; lBelow = 0;
                     for (int i = 0; i < points.Count; i++)
                     {
                         if (points2.Count > i)
                         {
                             if (Above(points[i], 0, 0) && Above(points2[i], 1, 0))
                             {
-                                lAboveOrBelow+=2; lAboveOrBelowBoth = 0;
+                                lAbove+=2; lBelow = 0;
                             }
                             else if (Below(points[i], 0, 0) && Below(points2[i], 1, 0))
                             {
-                                lAboveOrBelowBoth+=2; lAboveOrBelow = 0;
+                                lBelow+=2; lAbove = 0;
                             }
                             else
                             {
-                                lAboveOrBelow = 0; lAboveOrBelowBoth = 0;
+                                lAbove = 0; lBelow = 0;
                             }
-                            if (lAboveOrBelow > 9 || lAboveOrBelowBoth > 9) return true;
+                            if (lAbove > 9 || lBelow > 9) return true;
                         }
                     }
-                    lAboveOrBelow = 0; lAboveOrBelowBoth = 0;
+                    lAbove = 0; lBelow = 0;
                     if (curveNr == 0)
                     {
                         foreach (double d in points)
                         {
-                            if (Above(d, 0, 0)) lAboveOrBelow++; else lAboveOrBelow = 0;
-                            if (Below(d, 0, 0)) lAboveOrBelowBoth++; else lAboveOrBelowBoth = 0;
-                            if (lAboveOrBelow > 9 || lAboveOrBelowBoth > 9) return true;
+                            if (Above(d, 0, 0)) lAbove++; else lAbove = 0;
+                            if (Below(d, 0, 0)) lBelow++; else lBelow = 0;
+                            if (lAbove > 9 || lBelow > 9) return true;
                         }
                     }
                     else 
                     {
                         foreach (double d in points2)
                         {
-                            if (Above(d, 1, 0)) lAboveOrBelow++; else lAboveOrBelow = 0;
-                            if (Below(d, 1, 0)) lAboveOrBelowBoth++; else lAboveOrBelowBoth = 0;
-                            if (lAboveOrBelow > 9 || lAboveOrBelowBoth > 9) return true;
+                            if (Above(d, 1, 0)) lAbove++; else lAbove = 0;
+                            if (Below(d, 1, 0)) lBelow++; else lBelow = 0;
+                            if (lAbove > 9 || lBelow > 9) return true;
                         }
                     }
                     break;
